@@ -35,9 +35,9 @@ namespace RaldeRio
         XmlNode nPicture = dVPToolbar.CreateElement("Picture");
         // This falls back to the ProgramFiles folder when the PROGRAMFILES(X86) variable is not
         // set.
-        string wtp = Environment.GetEnvironmentVariable("PROGRAMFILES(X86)") ??
+        string pathProgramFiles = Environment.GetEnvironmentVariable("PROGRAMFILES(X86)") ??
         Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles);
-        XmlNode nsPicture = dVPToolbar.CreateCDataSection(wtp + @"\Travelport TSS ERV SK\logo_erv_sk.bmp");
+        XmlNode nsPicture = dVPToolbar.CreateCDataSection(pathProgramFiles + @"\Travelport TSS ERV SK\logo_erv_sk.bmp");
         nButton.AppendChild(nPicture);
         nPicture.AppendChild(nsPicture);
         XmlNode nTransparent = dVPToolbar.CreateElement("Transparent");
@@ -47,7 +47,7 @@ namespace RaldeRio
         nActionType.InnerText = "E";
         nButton.AppendChild(nActionType);
         XmlNode nAction = dVPToolbar.CreateElement("Action");
-        XmlNode nsAction = dVPToolbar.CreateCDataSection(wtp + @"\Travelport TSS ERV SK\insurance_tss_sk.vbs");
+        XmlNode nsAction = dVPToolbar.CreateCDataSection(pathProgramFiles + @"\Travelport TSS ERV SK\insurance_tss_sk.vbs");
         nButton.AppendChild(nAction);
         nAction.AppendChild(nsAction);
         XmlNode nArgument = dVPToolbar.CreateElement("Argument");
