@@ -22,9 +22,9 @@ namespace RaldeRio
       dVPToolbar.WriteTo(tswVPToolbar);
       // The duplicate check is a plain substring test on the serialized file, so any mention of
       // the bitmap name anywhere, not only in a Picture element, stops the install.
-      string wtm = swVPToolbar.ToString();
+      string xmlVPToolbar = swVPToolbar.ToString();
       // if exists logo_erv_sk.bmp -> end of working process
-      if (wtm.Contains("logo_erv_sk.bmp") == true)
+      if (xmlVPToolbar.Contains("logo_erv_sk.bmp") == true)
       {
         return;
       }
