@@ -59,8 +59,7 @@ namespace RaldeRio
         nButton.AppendChild(nToolTip);
         nToolTip.AppendChild(nsToolTip);
         // save new data to XML
-        XmlNode newStatement = dVPToolbar.DocumentElement.LastChild;
-        newStatement.AppendChild(nButton);
+        dVPToolbar.DocumentElement.LastChild.AppendChild(nButton);
         dVPToolbar.Save(pathVPToolbar);
       }
     }
